@@ -4,9 +4,11 @@ using CommLayerInterface;
 using CommLayer;
 using FeatureComBox;
 
-internal class FeatureComBoxNode : ComBoxScriptBase
+internal class ComBoxScript : ComBoxScriptBase
 {
-    public FeatureComBoxNode(ICommunicationManager commManager)
+    private int[] _values;
+
+    public ComBoxScript(ICommunicationManager commManager)
         : base(commManager)
     {
         _values = new int[Enum.GetNames(typeof(ComBoxParameters)).Length];
@@ -58,7 +60,7 @@ internal class FeatureComBoxNode : ComBoxScriptBase
         LockMemoryBank(((UInt16)ConstantLookup.cv(11)), node);
     }
 
-    protected override void StoreMessageValues(CommunicationMessage message)
+    protected override void HandleValuesMessage(CommunicationMessage message)
     {
         if (message.Addr == ConstantLookup.cv(19))
         {

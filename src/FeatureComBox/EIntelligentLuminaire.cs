@@ -1,0 +1,12 @@
+namespace FeatureComBox
+{
+  /// <summary>
+  /// The intelligent luminaire modes.
+  /// </summary>
+  public enum EIntelligentLuminaire
+  {
+    Off,
+    On,
+    OffBelowOn
+  }
+}

@@ -37,7 +37,7 @@ public class ComBoxFileTests
     }
 
     [Fact]
-    public void SavedSettingsLoadBackEqual()
+    public void SavedSettingsLoadBackEqualUnlessLoadingConfigurationIsNotAllowed()
     {
         var (source, sourceHandler) = Join(new FeatureComBox.FeatureComBox());
         source.Switching.Value = (int)ESwitching.Phase;
@@ -46,24 +46,13 @@ public class ComBoxFileTests
 
         var (target, targetHandler) = Join(new FeatureComBox.FeatureComBox());
         FeatureViewModel loaded = targetHandler.SetFeatureData(data, true, true);
-
         Assert.True(loaded.IsValid);
         Assert.True(loaded.EqualsViewModelFromDevice(source, false, true));
         Assert.False(target.EqualsViewModelFromDevice(source, false, true));
+
+        FeatureViewModel kept = targetHandler.SetFeatureData(data, true, false);
+        Assert.True(kept.EqualsViewModelFromDevice(target, false, true));
         Assert.Empty(_errors);
-    }
-
-    [Fact]
-    public void LoadingWithoutConfigurationKeepsTheCurrentValues()
-    {
-        var (source, sourceHandler) = Join(new FeatureComBox.FeatureComBox());
-        source.NumberOfLamps.Value = 4;
-        FeatureData data = sourceHandler.GetFeatureData(true);
-
-        var (target, targetHandler) = Join(new FeatureComBox.FeatureComBox());
-        FeatureViewModel loaded = targetHandler.SetFeatureData(data, true, false);
-
-        Assert.True(loaded.EqualsViewModelFromDevice(target, false, true));
     }
 
     [Fact]

@@ -32,10 +32,11 @@ namespace FeatureComBox
     public override void Copy(FeatureViewModel model)
     {
       // Handlers are detached while the base copies values, so each parameter write is not handled
-      // one by one; a single change notice is raised afterwards instead.
+      // one by one; a single change notice, with notification to dependents, is raised afterwards
+      // instead.
       UnsubscribeEvents();
       base.Copy(model);
-      InvokeViewModelChanged(false);
+      InvokeViewModelChanged();
       SubscribeEvents();
     }
   }

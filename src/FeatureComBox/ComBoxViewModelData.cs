@@ -121,8 +121,8 @@ namespace FeatureComBox
     public override void Copy(FeatureViewModel model)
     {
       base.Copy(model);
-      // Raised with false after the base copy, so listeners see a single change for the whole
-      // copy.
+      // Raised without notification to dependents (false) after the base copy; the derived view
+      // model raises it again with the default.
       InvokeViewModelChanged(false);
     }
 

@@ -50,13 +50,13 @@ public class ComBoxFileTests
         Assert.True(loaded.EqualsViewModelFromDevice(source, false, true));
         Assert.False(target.EqualsViewModelFromDevice(source, false, true));
 
+        FeatureViewModel kept = targetHandler.SetFeatureData(data, true, false);
+        Assert.True(kept.EqualsViewModelFromDevice(target, false, true));
+
         var notices = new List<bool>();
         target.ViewModelChanged += notices.Add;
         target.Copy(loaded);
         Assert.Contains(true, notices);
-
-        FeatureViewModel kept = targetHandler.SetFeatureData(data, true, false);
-        Assert.True(kept.EqualsViewModelFromDevice(target, false, true));
         Assert.Empty(_errors);
     }
 

@@ -36,27 +36,27 @@ internal class ComBoxScript : ComBoxScriptBase
 
     protected override void WriteValues(int[] values, NetworkLayout.NetworkNode node)
     {
-        Byte[] data = new Byte[ConstantLookup.cv(4)];
-        Byte[] maskData = new Byte[ConstantLookup.cv(3)];
-        int macValue = values[ConstantLookup.cv(3)];
-        data[ConstantLookup.cv(0)] = (byte)(macValue >> ConstantLookup.cv(14));
-        data[ConstantLookup.cv(1)] = (byte)(macValue >> ConstantLookup.cv(9));
-        data[ConstantLookup.cv(3)] = (byte)macValue;
-        int maskValue = values[ConstantLookup.cv(5)];
-        maskData[ConstantLookup.cv(0)] = (byte)(maskValue >> ConstantLookup.cv(9));
-        maskData[ConstantLookup.cv(1)] = (byte)maskValue;
+        Byte[] lampLifeTimeData = new Byte[ConstantLookup.cv(4)];
+        Byte[] luxLumGainData = new Byte[ConstantLookup.cv(3)];
+        int lampLifeTime = values[ConstantLookup.cv(3)];
+        lampLifeTimeData[ConstantLookup.cv(0)] = (byte)(lampLifeTime >> ConstantLookup.cv(14));
+        lampLifeTimeData[ConstantLookup.cv(1)] = (byte)(lampLifeTime >> ConstantLookup.cv(9));
+        lampLifeTimeData[ConstantLookup.cv(3)] = (byte)lampLifeTime;
+        int luxLumGain = values[ConstantLookup.cv(5)];
+        luxLumGainData[ConstantLookup.cv(0)] = (byte)(luxLumGain >> ConstantLookup.cv(9));
+        luxLumGainData[ConstantLookup.cv(1)] = (byte)luxLumGain;
 
         UnlockMemoryBank(((UInt16)ConstantLookup.cv(11)), node);
         WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(19)), new Byte[1] { Convert.ToByte(values[ConstantLookup.cv(1)]) }, node);
         WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(20)), new Byte[1] { Convert.ToByte(values[ConstantLookup.cv(10)]) }, node);
         WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(21)), new Byte[1] { Convert.ToByte(values[ConstantLookup.cv(9)]) }, node);
         WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(22)), new Byte[1] { Convert.ToByte(values[ConstantLookup.cv(8)]) }, node);
-        WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(23)), data, node);
+        WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(23)), lampLifeTimeData, node);
         WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(24)), new Byte[1] { Convert.ToByte(values[ConstantLookup.cv(0)]) }, node);
         WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(25)), new Byte[1] { Convert.ToByte(values[ConstantLookup.cv(6)]) }, node);
         WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(26)), new Byte[1] { Convert.ToByte(values[ConstantLookup.cv(7)]) }, node);
         WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(27)), new Byte[1] { Convert.ToByte(values[ConstantLookup.cv(4)]) }, node);
-        WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(28)), maskData, node);
+        WriteMemoryBank(((UInt16)ConstantLookup.cv(11)), ((byte)ConstantLookup.cv(28)), luxLumGainData, node);
         LockMemoryBank(((UInt16)ConstantLookup.cv(11)), node);
     }
 

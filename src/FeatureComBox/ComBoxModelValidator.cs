@@ -32,7 +32,7 @@ namespace FeatureComBox
             if (!validOptions.ContainsKey(model.Switching.Value))
             {
                 model.Switching.Status = ParameterStatus.OutOfRange;
-                model.Switching.StatusMessage = Strings.SpareLabelOne;
+                model.Switching.StatusMessage = Strings.InvalidSwitchingOptionMessage;
             }
         }
 

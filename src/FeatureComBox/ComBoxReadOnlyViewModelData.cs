@@ -85,11 +85,11 @@ namespace FeatureComBox
     {
       Parameters = new Dictionary<string, Parameter>
       {
-        { ParameterKeys.CtcIdKey, new Parameter<string>(ParameterKeys.CtcIdKey, Strings.SpareLabelThree) },
-        { ParameterKeys.CommercialDesignation10NcKey, new Parameter<string>(ParameterKeys.CommercialDesignation10NcKey, Strings.SpareLabelTwo) },
-        { ParameterKeys.CommercialDesignationLlcKey, new Parameter<string>(ParameterKeys.CommercialDesignationLlcKey, Strings.SpareLabelFour) },
-        { ParameterKeys.SwVersionKey, new Parameter<string>(ParameterKeys.SwVersionKey, Strings.SpareLabelSix) },
-        { ParameterKeys.ModemHwSwVersionKey, new Parameter<string>(ParameterKeys.ModemHwSwVersionKey, Strings.SpareLabelFive) }
+        { ParameterKeys.CtcIdKey, new Parameter<string>(ParameterKeys.CtcIdKey, Strings.CtcIdLabel) },
+        { ParameterKeys.CommercialDesignation10NcKey, new Parameter<string>(ParameterKeys.CommercialDesignation10NcKey, Strings.CommercialDesignation10NcLabel) },
+        { ParameterKeys.CommercialDesignationLlcKey, new Parameter<string>(ParameterKeys.CommercialDesignationLlcKey, Strings.CommercialDesignationLlcLabel) },
+        { ParameterKeys.SwVersionKey, new Parameter<string>(ParameterKeys.SwVersionKey, Strings.SwVersionLabel) },
+        { ParameterKeys.ModemHwSwVersionKey, new Parameter<string>(ParameterKeys.ModemHwSwVersionKey, Strings.ModemHwSwVersionLabel) }
       };
     }
 

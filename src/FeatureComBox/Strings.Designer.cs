@@ -53,9 +53,9 @@ namespace FeatureComBox
             }
         }
         
-        internal static string SpareLabelOne {
+        internal static string InvalidSwitchingOptionMessage {
             get {
-                return ResourceManagerInstance.GetString("SpareLabelOne", resourceCulture);
+                return ResourceManagerInstance.GetString("InvalidSwitchingOptionMessage", resourceCulture);
             }
         }
         
@@ -107,33 +107,33 @@ namespace FeatureComBox
             }
         }
         
-        internal static string SpareLabelTwo {
+        internal static string CommercialDesignation10NcLabel {
             get {
-                return ResourceManagerInstance.GetString("SpareLabelTwo", resourceCulture);
+                return ResourceManagerInstance.GetString("KeyCommercialDesignation10Nc", resourceCulture);
             }
         }
         
-        internal static string SpareLabelThree {
+        internal static string CtcIdLabel {
             get {
-                return ResourceManagerInstance.GetString("SpareLabelThree", resourceCulture);
+                return ResourceManagerInstance.GetString("KeyCtcId", resourceCulture);
             }
         }
         
-        internal static string SpareLabelFour {
+        internal static string CommercialDesignationLlcLabel {
             get {
-                return ResourceManagerInstance.GetString("SpareLabelFour", resourceCulture);
+                return ResourceManagerInstance.GetString("KeyCommercialDesignationLlc", resourceCulture);
             }
         }
         
-        internal static string SpareLabelFive {
+        internal static string ModemHwSwVersionLabel {
             get {
-                return ResourceManagerInstance.GetString("SpareLabelFive", resourceCulture);
+                return ResourceManagerInstance.GetString("KeyModemHwSwVersion", resourceCulture);
             }
         }
         
-        internal static string SpareLabelSix {
+        internal static string SwVersionLabel {
             get {
-                return ResourceManagerInstance.GetString("SpareLabelSix", resourceCulture);
+                return ResourceManagerInstance.GetString("KeySwVersion", resourceCulture);
             }
         }
         

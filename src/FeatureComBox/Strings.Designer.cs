@@ -23,7 +23,7 @@ namespace FeatureComBox
         ///   Returns the cached ResourceManager instance used by this class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManagerInstance {
+        internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("FeatureComBox.Strings", typeof(Strings).Assembly);
@@ -49,97 +49,97 @@ namespace FeatureComBox
         
         internal static string DimmingInterfaceLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyDimmingInterface", resourceCulture);
+                return ResourceManager.GetString("KeyDimmingInterface", resourceCulture);
             }
         }
         
         internal static string InvalidSwitchingOptionMessage {
             get {
-                return ResourceManagerInstance.GetString("InvalidSwitchingOptionMessage", resourceCulture);
+                return ResourceManager.GetString("InvalidSwitchingOptionMessage", resourceCulture);
             }
         }
         
         internal static string IntelligentLuminaireLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyIntelligentLuminaire", resourceCulture);
+                return ResourceManager.GetString("KeyIntelligentLuminaire", resourceCulture);
             }
         }
         
         internal static string LampLifeTimeLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyLampLifeTime", resourceCulture);
+                return ResourceManager.GetString("KeyLampLifeTime", resourceCulture);
             }
         }
         
         internal static string LampTechnologyLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyLampTechnology", resourceCulture);
+                return ResourceManager.GetString("KeyLampTechnology", resourceCulture);
             }
         }
         
         internal static string LuxLumGainLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyLuxLumGain", resourceCulture);
+                return ResourceManager.GetString("KeyLuxLumGain", resourceCulture);
             }
         }
         
         internal static string NumberOfDriversLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyNumberOfOutdoorExtenderDrivers", resourceCulture);
+                return ResourceManager.GetString("KeyNumberOfOutdoorExtenderDrivers", resourceCulture);
             }
         }
         
         internal static string NumberOfLampsLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyNumberOfLamps", resourceCulture);
+                return ResourceManager.GetString("KeyNumberOfLamps", resourceCulture);
             }
         }
         
         internal static string PhotocellOffLevelLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyPhotocellOffLevel", resourceCulture);
+                return ResourceManager.GetString("KeyPhotocellOffLevel", resourceCulture);
             }
         }
         
         internal static string PhotocellOnLevelLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyPhotocellOnLevel", resourceCulture);
+                return ResourceManager.GetString("KeyPhotocellOnLevel", resourceCulture);
             }
         }
         
         internal static string CommercialDesignation10NcLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyCommercialDesignation10Nc", resourceCulture);
+                return ResourceManager.GetString("KeyCommercialDesignation10Nc", resourceCulture);
             }
         }
         
         internal static string CtcIdLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyCtcId", resourceCulture);
+                return ResourceManager.GetString("KeyCtcId", resourceCulture);
             }
         }
         
         internal static string CommercialDesignationLlcLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyCommercialDesignationLlc", resourceCulture);
+                return ResourceManager.GetString("KeyCommercialDesignationLlc", resourceCulture);
             }
         }
         
         internal static string ModemHwSwVersionLabel {
             get {
-                return ResourceManagerInstance.GetString("KeyModemHwSwVersion", resourceCulture);
+                return ResourceManager.GetString("KeyModemHwSwVersion", resourceCulture);
             }
         }
         
         internal static string SwVersionLabel {
             get {
-                return ResourceManagerInstance.GetString("KeySwVersion", resourceCulture);
+                return ResourceManager.GetString("KeySwVersion", resourceCulture);
             }
         }
         
         internal static string SwitchingLabel {
             get {
-                return ResourceManagerInstance.GetString("KeySwitching", resourceCulture);
+                return ResourceManager.GetString("KeySwitching", resourceCulture);
             }
         }
     }

@@ -26,7 +26,7 @@ internal class ComBoxDataHandler : FeatureDataHandlerBase, IFileDataHandler
 
     /// <summary>
     /// The function is called whenever configuration is received.
-    /// The functions provides format conversion from entity str dude to feature specific FeatureViewModel object
+    /// The function provides format conversion from the FeatureData object to the feature specific FeatureViewModel object
     /// and returns it. Create a new FeatureViewModel object and initialize it with the respective values
     /// available in the FeatureData object.
     /// </summary>

@@ -1,3 +1,4 @@
+using FeatureGenerics.Constants;
 using FeatureGenerics.ViewModel;
 
 namespace FeatureComBox
@@ -7,7 +8,7 @@ namespace FeatureComBox
   /// </summary>
   public sealed class ComBoxReadOnlyViewModel : ComBoxReadOnlyViewModelData
   {
-    public ComBoxReadOnlyViewModel(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
+    public ComBoxReadOnlyViewModel(string featureId, string readableName, int featureVersion = FeatureConstants.FeatureVersion1, int? featureIdExtension = null)
       : base(featureId, readableName, featureVersion, featureIdExtension)
     {
       SubscribeEvents();

@@ -1,3 +1,4 @@
+using FeatureGenerics.Constants;
 using FeatureGenerics.ViewModel;
 using System.Collections.Generic;
 using Utility;
@@ -30,7 +31,7 @@ namespace FeatureComBox
     /// <summary>Modem hw sw version</summary>
     public Parameter<string> ModemHwSwVersion => (Parameter<string>)Parameters[ParameterKeys.ModemHwSwVersionKey];
 
-    public ComBoxReadOnlyViewModelData(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
+    public ComBoxReadOnlyViewModelData(string featureId, string readableName, int featureVersion = FeatureConstants.FeatureVersion1, int? featureIdExtension = null)
       : base(featureId, readableName, featureVersion, featureIdExtension)
     {
       InitializeParameterDictionary();

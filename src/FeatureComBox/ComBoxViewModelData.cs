@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using FeatureGenerics;
+using FeatureGenerics.Constants;
 using FeatureGenerics.ViewModel;
 
 namespace FeatureComBox
@@ -18,7 +19,7 @@ namespace FeatureComBox
     /// <param name="readableName">Readable name for the view model.</param>
     /// <param name="featureVersion">Feature version for the view model.</param>
     /// <param name="featureIdExtension">Feature ID extension for the view model.</param>
-    public ComBoxViewModelData(string featureId, string readableName, int featureVersion = 1, int? featureIdExtension = null)
+    public ComBoxViewModelData(string featureId, string readableName, int featureVersion = FeatureConstants.FeatureVersion1, int? featureIdExtension = null)
       : base(featureId, readableName, featureVersion, featureIdExtension)
     {
       InitializeParameterDictionary();

@@ -34,7 +34,7 @@ class ComBoxReadOnlyDataHandler : FeatureDataHandlerBase, IFileDataHandler
     if (!Model.IsValid)
     {
       InvokeErrorMessage(string.Format(FeatureGenerics.FeatureGenericStrings.DataHandler_Error_FeatureDataIsInvalid, FeatureId),
-                   (string)null);
+                   null);
       return fd;
     }
 

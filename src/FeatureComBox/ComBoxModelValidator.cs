@@ -1,6 +1,5 @@
 using FeatureGenerics.ViewModel;
 using System;
-using System.Collections.Generic;
 
 namespace FeatureComBox
 {
@@ -23,13 +22,11 @@ namespace FeatureComBox
                 return;
 
             // Any data based validation goes here
-            Dictionary<Int32, string> validOptions;
 
             // Switching
-            validOptions = ComBoxViewModelDefaults.SwitchingOptions;
             // Switching must be one of the keys in SwitchingOptions. Any other value is marked
             // OutOfRange.
-            if (!validOptions.ContainsKey(model.Switching.Value))
+            if (!ComBoxViewModelDefaults.SwitchingOptions.ContainsKey(model.Switching.Value))
             {
                 model.Switching.Status = ParameterStatus.OutOfRange;
                 model.Switching.StatusMessage = Strings.InvalidSwitchingOptionMessage;

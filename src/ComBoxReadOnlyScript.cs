@@ -10,9 +10,9 @@ using NetworkLayout;
 class ComBoxReadOnlyScript : ComBoxReadOnlyScriptBase
 {
   private const byte CTC_ID_ADDRESS = 0x4;
-  private const byte COMMERCIAL_DESIGNATION10_NC_ADDRESS = 0x21;
-  private const byte COMMERCIAL_DESIGNATIONLLC_ADDRESS = 0x31;
-  private const byte SWVERSION_ADDRESS = 0x52;
+  private const byte COMMERCIAL_DESIGNATION_10NC_ADDRESS = 0x21;
+  private const byte COMMERCIAL_DESIGNATION_LLC_ADDRESS = 0x31;
+  private const byte SW_VERSION_ADDRESS = 0x52;
   private const byte MODEM_HW_SW_VERSION_ADDRESS = 0x6E;
 
   private const UInt16 COMBOX_MB = 0x5300;
@@ -37,9 +37,9 @@ class ComBoxReadOnlyScript : ComBoxReadOnlyScriptBase
     ResetMembers();
 
     ReadMemoryBank(COMBOX_MB, CTC_ID_ADDRESS, 4, HandleResponse, node);
-    ReadMemoryBank(COMBOX_MB, COMMERCIAL_DESIGNATION10_NC_ADDRESS, 11, HandleResponse, node);
-    ReadMemoryBank(COMBOX_MB, COMMERCIAL_DESIGNATIONLLC_ADDRESS, 11, HandleResponse, node);
-    ReadMemoryBank(COMBOX_MB, SWVERSION_ADDRESS, 8, HandleResponse, node);
+    ReadMemoryBank(COMBOX_MB, COMMERCIAL_DESIGNATION_10NC_ADDRESS, 11, HandleResponse, node);
+    ReadMemoryBank(COMBOX_MB, COMMERCIAL_DESIGNATION_LLC_ADDRESS, 11, HandleResponse, node);
+    ReadMemoryBank(COMBOX_MB, SW_VERSION_ADDRESS, 8, HandleResponse, node);
     // The modem version is requested last because its response is what adds the row; the requests
     // assume replies come back in this order.
     ReadMemoryBank(COMBOX_MB, MODEM_HW_SW_VERSION_ADDRESS, 11, HandleResponse, node);
@@ -54,15 +54,15 @@ class ComBoxReadOnlyScript : ComBoxReadOnlyScriptBase
         _ctcId = Encoding.ASCII.GetString(message.Data);
         return;
 
-      case COMMERCIAL_DESIGNATION10_NC_ADDRESS:
+      case COMMERCIAL_DESIGNATION_10NC_ADDRESS:
         _10Nc = Encoding.ASCII.GetString(message.Data);
         return;
 
-      case COMMERCIAL_DESIGNATIONLLC_ADDRESS:
+      case COMMERCIAL_DESIGNATION_LLC_ADDRESS:
         _llc = Encoding.ASCII.GetString(message.Data);
         return;
 
-      case SWVERSION_ADDRESS:
+      case SW_VERSION_ADDRESS:
         _swVersion = Encoding.ASCII.GetString(message.Data);
         return;
 
